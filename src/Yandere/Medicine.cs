@@ -1,0 +1,6 @@
+using UnityEngine;
+namespace Yandere
+{
+	public class Medicine : MonoBehaviour {
+	}
+}

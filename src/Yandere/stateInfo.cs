@@ -1,0 +1,5 @@
+namespace Yandere
+{
+	public class stateInfo {
+	}
+}
