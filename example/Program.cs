@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Yandere;
 
-var main = Scene.town(4);
+Scene.town(4);
 var sakura = Scene.player("p_Sakura", 100, new Vector3(-20, 0, -20));
 var cars = GameObject.Find("/CarAI").GetComponent<CarAI>().cars;
 Console.WriteLine("cars under /CarAI: " + string.Join(", ", cars.Select(c => c.name)));

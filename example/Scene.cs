@@ -27,7 +27,7 @@ public static class Scene {
 		return main;
 	}
 
-	public static GameObject child(GameObject parent, string name) {
+	static GameObject child(GameObject parent, string name) {
 		var ob = new GameObject(name);
 		ob.transform.SetParent(parent.transform);
 		return ob;

@@ -107,7 +107,7 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = new Vector3(1, 1, 1);
 
-		public Transform parent { get => _parent; set => SetParent(value); }
+		public Transform parent => _parent;
 		public Transform root => _parent ? _parent.root : this;
 		public Vector3 forward => rotation * Vector3.forward;
 
