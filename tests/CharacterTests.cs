@@ -28,6 +28,21 @@ public class CharacterTests {
 	}
 
 	[Fact]
+	public void SetupNPC2ReadsTheTargetNotTheCaller() {
+		Scene.town(0);
+		var caller = Scene.player("p_Sakura", 100, Vector3.zero);
+		var other = Scene.player("p_Naoko", 100, Vector3.zero);
+		Engine.Step(1f / 60f);
+		caller.type = 50;
+		other.mecanim = other.FindDeep(other.gameObject, "f02_h_noRag");
+		var animator = other.mecanim.AddComponent<Animator>();
+		caller.setupNPC2(other.no, true);
+		Assert.Same(animator, other.anim);
+		Assert.Equal("Hips", other.playerHipmaster.name);
+		Assert.Same(other.FindDeep(other.Baloon, "FukidasiImage"), other.Fukidasi);
+	}
+
+	[Fact]
 	public void ArmBandMaterialFollowsTheClub() {
 		var main = Scene.town(0);
 		var a = Scene.player("p_Sakura", 110, Vector3.zero);

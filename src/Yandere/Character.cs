@@ -449,8 +449,7 @@ namespace Yandere
         /// Fills in the cached bones, renderers and speech-bubble parts of character no2
         /// (Main.chcc[no2], with its scene object Main.ch[no2]). Every lookup runs only while its
         /// field is still null, so calling this again each time the character comes into view
-        /// reuses what was found before. The rig branch tests this component's own type, while the
-        /// lookups inside it test Main.chcc[no2].type.
+        /// reuses what was found before.
         /// </summary>
         public void setupNPC2(int no2, bool flag){
             // At LOD level 3 or above nothing is set up, not even the renderers re-enabled below.
@@ -475,10 +474,10 @@ namespace Yandere
             // Types 50, 49 and 56 use a rig whose bones are named joint_*. The playerTorso == null
             // test makes this block run once. The joint_Torso test waits until that rig actually
             // exists under the character.
-            if(type == 50 || type == 49 || type == 56){
+            if(Main.chcc[no2].type == 50 || Main.chcc[no2].type == 49 || Main.chcc[no2].type == 56){
                 if(Main.chcc[no2].playerTorso == null && FindDeep(Main.ch[no2], "joint_Torso")){
                     if(Main.chcc[no2].anim == null && Main.chcc[no2].mecanim != null)
-                        Main.chcc[no2].anim = mecanim.GetComponent<Animator>();
+                        Main.chcc[no2].anim = Main.chcc[no2].mecanim.GetComponent<Animator>();
                     // Fallback chain for the animated body: the first name found wins. Type 50
                     // tries four names first, and then any type in this branch tries the two Reimu
                     // names.
@@ -506,12 +505,12 @@ namespace Yandere
                     Main.chcc[no2].playerNeck = FindDeep(Main.ch[no2], "joint_Neck");
                 }
             }
-            else if(type != 45 && type != 47 && type != 52 && type != 53 && type != 54){
+            else if(Main.chcc[no2].type != 45 && Main.chcc[no2].type != 47 && Main.chcc[no2].type != 52 && Main.chcc[no2].type != 53 && Main.chcc[no2].type != 54){
                 // Keyed on playerHipmaster, so once the Hips bone has been cached this block is
                 // skipped.
                 if(Main.chcc[no2].playerHipmaster == null && FindDeep(Main.ch[no2], "Hips")){
                     if(Main.chcc[no2].anim == null && Main.chcc[no2].mecanim != null)
-                        Main.chcc[no2].anim = mecanim.GetComponent<Animator>();
+                        Main.chcc[no2].anim = Main.chcc[no2].mecanim.GetComponent<Animator>();
                     // The order inside each pair decides which name is taken when both exist. For
                     // type 48 the rag object comes first; for f02, f05 and m01 the noRag one does.
                     // Model 0 of sex 0 maps to f02, model 1 of sex 0 to f05, and sex 1 to m01.
@@ -561,7 +560,7 @@ namespace Yandere
             if(Main.chcc[no2].Baloon == null)
                 Main.chcc[no2].Baloon = FindDeep(Main.ch[no2],"characterUI");
             if(Main.chcc[no2].Fukidasi == null)
-                Main.chcc[no2].Fukidasi = FindDeep(Baloon, "FukidasiImage");
+                Main.chcc[no2].Fukidasi = FindDeep(Main.chcc[no2].Baloon, "FukidasiImage");
             if(Main.chcc[no2].FukidasiImage == null)
                 Main.chcc[no2].FukidasiImage = FindDeep(Main.ch[no2], "FukidasiImage").GetComponent<SpriteRenderer>();
             if(Main.chcc[no2].SmileImage == null)
