@@ -587,8 +587,7 @@ namespace Yandere
             // The armband is built at most once, because armBand stays set afterwards. It needs
             // isArmBand set and a LeftArm bone present; without the bone it is silently skipped.
             if(Main.chcc[no2].isArmBand && Main.chcc[no2].armBand == null && FindDeep(Main.ch[no2], "LeftArm") != null){
-                Transform leftArmTransform = FindDeep(Main.ch[no2], "LeftArm").transform;
-                GameObject ob = Instantiate(Resources.Load("Yandere/ArmBand"), Vector3.zero, Quaternion.identity, leftArmTransform) as GameObject;
+                GameObject ob = Instantiate(Resources.Load("Yandere/ArmBand"), Vector3.zero, Quaternion.identity, FindDeep(Main.ch[no2], "LeftArm").transform) as GameObject;
                 // Strips the "(Clone)" suffix that Instantiate adds, so the object carries the
                 // prefab's plain name.
                 ob.name = ob.name.Replace("(Clone)", string.Empty);
